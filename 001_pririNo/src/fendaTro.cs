@@ -53,6 +53,7 @@ namespace pririNo
 
         public fendaTro()
         {
+            this.InitializeComponent();
             // CreateDirectory also creates any missing parent folders, so this one call makes both
             // Welsarix and Temp.
             if (!System.IO.Directory.Exists(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + @"\Welsarix"))
@@ -457,6 +458,8 @@ namespace pririNo
 
                 if (isHold == "True")
                 {
+                    ControllerObject.arraylist.Clear();
+                    ControllerObject.iniArrayList.Clear();
                     for (int i = 0; i < count; i++)
                     {
                         ControllerObject.arraylist.Add(rKey.GetValue(i.ToString()));

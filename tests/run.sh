@@ -5,4 +5,4 @@ set -e
 cd "$(dirname "$0")/.."
 xbuild /nologo /v:minimal Fax.sln
 rm -rf bin/home && mkdir -p bin/home
-HOME="$PWD/bin/home" PATH="$PWD/stubs:$PATH" xvfb-run -a nunit-console -noshadow -nologo -noresult bin/Tests.dll
+HOME="$PWD/bin/home" PATH="$PWD/stubs:$PATH" xvfb-run -a nunit-console -noshadow -nologo -noresult tests/Tests.nunit

@@ -249,16 +249,10 @@ namespace Tests
             form = Start(document);
             Click("germanGermanyToolStripMenuItem");
             StringAssert.Contains("<add key=\"Locale\" value=\"de-DE\" />", File.ReadAllText(ConfigFile));
+            // The domain is not unloaded: its WinForms set the process's X11 error handler.
             AppDomain domain = AppDomain.CreateDomain("restart", null, AppDomain.CurrentDomain.SetupInformation);
-            try
-            {
-                Restart restart = (Restart)domain.CreateInstanceAndUnwrap(typeof(Restart).Assembly.FullName, typeof(Restart).FullName);
-                Assert.That(restart.Texts(), Is.EqualTo(new[] { "Fax-Webdruck", "Anmelden", "Anwendungsfehler: Index was outside the bounds of the array." }));
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
+            Restart restart = (Restart)domain.CreateInstanceAndUnwrap(typeof(Restart).Assembly.FullName, typeof(Restart).FullName);
+            Assert.That(restart.Texts(), Is.EqualTo(new[] { "Fax-Webdruck", "Anmelden", "Anwendungsfehler: Index was outside the bounds of the array." }));
             Click("defaultEnglishToolStripMenuItem");
             StringAssert.Contains("<add key=\"Locale\" value=\"en-US\" />", File.ReadAllText(ConfigFile));
         }

@@ -40,14 +40,20 @@ namespace Tests
         }
 
         /// <summary>The tray as Main creates it; the dispatcher's missing-file box is closed.</summary>
-        private fendaTro Start()
+        internal static fendaTro StartTray()
         {
-            Modal.Run(() => tray = new fendaTro());
-            return tray;
+            fendaTro started = null;
+            Modal.Run(() => started = new fendaTro());
+            return started;
+        }
+
+        private void Start()
+        {
+            tray = StartTray();
         }
 
         /// <summary>Writes the state the dispatcher keeps, with the held documents.</summary>
-        private static RegistryKey State(string web, string hold, int count, params string[] docs)
+        internal static RegistryKey State(string web, string hold, int count, params string[] docs)
         {
             RegistryKey key = Registry.CurrentUser.CreateSubKey(Values);
             key.SetValue("IswebClient", web);

@@ -17,7 +17,7 @@ namespace evnoDor
             Label lblProduct = new Label { Name = "lblProduct", Text = product, Location = new Point(12, 15), Size = new Size(300, 20) };
             Label lblVersion = new Label { Name = "lblVersion", Text = "Version " + assembly.GetName().Version, Location = new Point(12, 40), Size = new Size(300, 20) };
             Label lblCopyright = new Label { Name = "lblCopyright", Text = copyright, Location = new Point(12, 65), Size = new Size(300, 20) };
-            Button okButton = new Button { Name = "okButton", Text = "OK", DialogResult = DialogResult.OK, Location = new Point(237, 95), Size = new Size(75, 25) };
+            Button okButton = new Button { Name = "okButton", Text = "OK", Location = new Point(237, 95), Size = new Size(75, 25) };
             okButton.Click += (sender, e) => this.Close();
             this.Controls.AddRange(new Control[] { lblProduct, lblVersion, lblCopyright, okButton });
             this.AcceptButton = okButton;

@@ -5,6 +5,7 @@ namespace Tests
     using System.IO;
     using System.Linq;
     using System.Reflection;
+    using System.Security.Cryptography;
     using System.Windows.Forms;
     using System.Xml.Serialization;
     using evnoDor;
@@ -177,7 +178,7 @@ namespace Tests
         {
             form = Start(document);
             Click("profileToolStripMenuItem");
-            Press("btnSaveSvr", Fill("txtServerName", "Main", "txtServerUrl", "http://127.0.0.1:1", "cboWinAuth", false));
+            Press("btnSaveSvr", Fill("txtServerName", "Main", "txtServerUrl", "http://127.0.0.1:1", "cboWinAuth", true));
             Assert.That(Read<FServers>(ServersFile).WelsaRixServer.Single().WelsaRixServerUrl, Is.EqualTo("http://127.0.0.1:1"));
             Assert.That(Names("cboLoginServer"), Is.EqualTo(new[] { "Main" }));
             Assert.That(Get<Panel>("panLogin").Visible && !Get<Panel>("panEdit").Visible);
@@ -185,11 +186,11 @@ namespace Tests
             Click("profileToolStripMenuItem");
             Press("btnSaveSvr", dialog =>
             {
-                Assert.That(dialog.Controls["txtServerName"].Text, Is.EqualTo("Main"));
+                Assert.That(dialog.Controls["txtServerName"].Text + " " + ((CheckBox)dialog.Controls["cboWinAuth"]).Checked, Is.EqualTo("Main True"));
                 Fill("txtServerName", "Renamed", "txtServerUrl", "http://127.0.0.1:3")(dialog);
             });
             fServer saved = Read<FServers>(ServersFile).WelsaRixServer.Single();
-            Assert.That(saved.WelsaRixServerName + " " + saved.WelsaRixServerUrl, Is.EqualTo("Renamed http://127.0.0.1:3"));
+            Assert.That(saved.WelsaRixServerName + " " + saved.WelsaRixServerUrl + " " + saved.WindowsaAuthentication, Is.EqualTo("Renamed http://127.0.0.1:3 True"));
             Assert.That(Names("cboServerList"), Is.EqualTo(new[] { "Renamed", "Add new..." }));
 
             Click("profileToolStripMenuItem");
@@ -214,6 +215,15 @@ namespace Tests
             Assert.That(added.ProfileName + " " + added.CompanyName + " " + added.FXUserName + " " + added.SavePassword, Is.EqualTo("Office ACME anna True"));
             Assert.That(added.FXPass, Is.Not.EqualTo("secret"));
             Assert.That(Secure.FXCDecrypt(added.FXPass, "anna"), Is.EqualTo("secret"));
+            string asOtherUser = null;
+            try
+            {
+                asOtherUser = Secure.FXCDecrypt(added.FXPass, "bert");
+            }
+            catch (CryptographicException)
+            {
+            }
+            Assert.That(asOtherUser, Is.Not.EqualTo("secret"));
             Assert.That(Names("comProSel"), Is.EqualTo(new[] { "Office" }));
             Assert.That(Get<TextBox>("txtLoginPwd").Text, Is.EqualTo("secret"));
 
@@ -223,7 +233,7 @@ namespace Tests
                 Fill("txtCompany", "Other", "txtPass", "new")(dialog);
             });
             fProfile edited = Read<Profiles>(ProfilesFile).UserProfile.Single();
-            Assert.That(edited.CompanyName, Is.EqualTo("Other"));
+            Assert.That(edited.ProfileName + " " + edited.CompanyName + " " + edited.FXUserName + " " + edited.SavePassword, Is.EqualTo("Office Other anna True"));
             Assert.That(Secure.FXCDecrypt(edited.FXPass, "anna"), Is.EqualTo("new"));
 
             Press("btnRemoveP");
@@ -281,7 +291,8 @@ namespace Tests
             Click("aboutToolStripMenuItem");
             AboutBox1 about = Application.OpenForms.OfType<AboutBox1>().Single();
             StringAssert.Contains("Version 1.0.0.0", about.Controls["lblVersion"].Text);
-            about.Close();
+            ((Button)about.AcceptButton).PerformClick();
+            Assert.That(about.IsDisposed);
 
             Click("exitToolStripMenuItem");
             Assert.That(Modal.WaitFor(() => !form.Visible, 5));

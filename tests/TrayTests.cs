@@ -109,7 +109,7 @@ namespace Tests
             Start();
             Assert.That(Item(0).Checked && !Item(1).Checked && Item(3).Checked);
             Assert.That(Item(3).Text, Is.EqualTo("Release 2 Document(s)"));
-            Assert.That(tray.notifyicon.Text, Is.EqualTo("Fax to Web Client Selected, (Hold)"));
+            Assert.That(tray.notifyicon.Text, Is.EqualTo("Fax to Web Client Selected, (2 documents ready)"));
             Assert.That(ControllerObject.ishold && ControllerObject.isWebClient);
             Assert.That(ControllerObject.arraylist, Is.EqualTo(new[] { "a.tif", "b.tif" }));
             Assert.That(ControllerObject.iniArrayList, Is.EqualTo(new[] { "a.tif.ini", "b.tif.ini" }));
@@ -153,6 +153,21 @@ namespace Tests
             Raise("OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
             Assert.That(Item(3).Text, Is.EqualTo("Release 2 Document(s)"));
             Assert.That(tray.notifyicon.Text, Is.EqualTo("Fax to Outlook Selected, (2 documents ready)"));
+        }
+
+        [Test]
+        public void StateWrittenByTheMenuAloneHasNoCount()
+        {
+            Start();
+            Item(0).PerformClick();
+            Item(3).PerformClick();
+            Raise("OnClick", EventArgs.Empty);
+            Assert.That(Item(3).Checked);
+            Assert.That(tray.notifyicon.Text, Is.EqualTo("Fax to Web Client Selected, (Hold)"));
+            fendaTro again = StartTray();
+            Assert.That(again.cntxMenu.MenuItems[3].Checked);
+            again.notifyicon.Dispose();
+            again.Dispose();
         }
 
         [Test]

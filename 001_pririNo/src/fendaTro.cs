@@ -271,13 +271,14 @@ namespace pririNo
                 this.cntxMenu.MenuItems.Add(new MenuItem("Exit", new EventHandler(this.Exit_Click)));
 
                 RegistryKey rKey = Registry.CurrentUser.CreateSubKey(@"Software\WelsaRixIPPrinterTempValues");
-                // Once more than one value exists, IswebClient, isOnHold and Count are all
-                // expected. A missing one gives null and the call throws.
+                // Once more than one value exists, IswebClient and isOnHold are expected (a missing
+                // one gives null and the call throws); a missing Count reads as 0.
                 if (rKey.ValueCount > 1)
                 {
                     strweb = rKey.GetValue(this.iswebprint).ToString();
                     strhold = rKey.GetValue(this.isonhold).ToString();
-                    intcount = (int)rKey.GetValue(this.strcount);
+                    intcount = (int)rKey.GetValue(this.strcount, 0);
+                    count = intcount;
                     isHold = strhold;
 
                 }
@@ -440,7 +441,7 @@ namespace pririNo
                 {
                     isWebClient = rKey.GetValue(this.iswebprint).ToString();
                     isHold = rKey.GetValue(this.isonhold).ToString();
-                    count = (int)rKey.GetValue(this.strcount);
+                    count = (int)rKey.GetValue(this.strcount, 0);
 
                     // Hold is cleared in the registry before the documents are sent on.
                     rKey.SetValue(this.isonhold, "False");
@@ -723,7 +724,7 @@ namespace pririNo
             if (rKey.ValueCount > 1)
             {
                 isHold = rKey.GetValue(this.isonhold).ToString();
-                count = (int)rKey.GetValue(this.strcount);
+                count = (int)rKey.GetValue(this.strcount, 0);
             }
 
             // If isHold is anything other than "True" or "False", the label is left unchanged.
@@ -754,7 +755,7 @@ namespace pririNo
             if (rKey.ValueCount > 1)
             {
                 isHold = rKey.GetValue(this.isonhold).ToString();
-                count = (int)rKey.GetValue(this.strcount);
+                count = (int)rKey.GetValue(this.strcount, 0);
             }
 
             if (isHold == "True" && count >= 1)

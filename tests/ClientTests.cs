@@ -254,6 +254,19 @@ namespace Tests
         }
 
         [Test]
+        public void SaveAndExitKeepsDocumentDeleteAndExitRemovesIt()
+        {
+            form = Start(document);
+            Press("btnSaveNExit");
+            Assert.That(Modal.WaitFor(() => !form.Visible, 5));
+            Assert.That(File.Exists(document));
+            form = Start(document);
+            Press("btnDelnExit");
+            Assert.That(Modal.WaitFor(() => !form.Visible, 5));
+            Assert.That(File.Exists(document), Is.False);
+        }
+
+        [Test]
         public void GermanAfterRestartThenEnglish()
         {
             form = Start(document);

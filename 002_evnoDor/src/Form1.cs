@@ -509,6 +509,17 @@ namespace evnoDor
             Application.Exit();
         }
 
+        private void btnSaveNExit_Click(object sender, EventArgs e)
+        {
+            Application.Exit();
+        }
+
+        private void btnDelnExit_Click(object sender, EventArgs e)
+        {
+            DeleteOutput(filepath);
+            Application.Exit();
+        }
+
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
             AboutBox1 comp = new AboutBox1();
@@ -1673,6 +1684,7 @@ namespace evnoDor
             this.btnSaveNExit.Name = "btnSaveNExit";
             this.toolTip1.SetToolTip(this.btnSaveNExit, resources.GetString("btnSaveNExit.ToolTip"));
             this.btnSaveNExit.UseVisualStyleBackColor = true;
+            this.btnSaveNExit.Click += new System.EventHandler(this.btnSaveNExit_Click);
             // 
             // btnDelnExit
             // 
@@ -1684,6 +1696,7 @@ namespace evnoDor
             this.btnDelnExit.Name = "btnDelnExit";
             this.toolTip1.SetToolTip(this.btnDelnExit, resources.GetString("btnDelnExit.ToolTip"));
             this.btnDelnExit.UseVisualStyleBackColor = true;
+            this.btnDelnExit.Click += new System.EventHandler(this.btnDelnExit_Click);
             // 
             // txtLoginPwd
             // 

@@ -162,12 +162,15 @@ namespace Tests
             Item(0).PerformClick();
             Item(3).PerformClick();
             Raise("OnClick", EventArgs.Empty);
+            Raise("OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
             Assert.That(Item(3).Checked);
             Assert.That(tray.notifyicon.Text, Is.EqualTo("Fax to Web Client Selected, (Hold)"));
             fendaTro again = StartTray();
             Assert.That(again.cntxMenu.MenuItems[3].Checked);
             again.notifyicon.Dispose();
             again.Dispose();
+            Item(3).PerformClick();
+            Assert.That(Item(3).Checked, Is.False);
         }
 
         [Test]

@@ -168,8 +168,7 @@ namespace Tests
             Assert.That(Get<ComboBox>("cboServerList").Items, Is.Empty);
             form.Dispose();
             form = Start();
-            Assert.That(Modal.Shown.Count, Is.EqualTo(1));
-            StringAssert.StartsWith("Application error: ", Modal.Shown[0]);
+            Assert.That(Modal.Shown, Is.Empty);
             Assert.That(form.Visible);
         }
 
@@ -239,6 +238,15 @@ namespace Tests
             Press("btnRemoveP");
             Assert.That(Modal.Shown, Is.EqualTo(new[] { "Remove the selected profile?" }));
             Assert.That(Read<Profiles>(ProfilesFile).UserProfile, Is.Empty);
+
+            Press("btnAddNewP", Fill("txtProfile", "Kiosk", "txtUser", "carl", "txtPass", "typed", "chkRememberPass", false));
+            Assert.That(Read<Profiles>(ProfilesFile).UserProfile.Single().FXPass, Is.Empty);
+            Press("btnEditP", dialog =>
+            {
+                Assert.That(dialog.Controls["txtPass"].Text, Is.Empty);
+                Fill("txtCompany", "Kiosk Ltd")(dialog);
+            });
+            Assert.That(Read<Profiles>(ProfilesFile).UserProfile.Single().CompanyName + " " + Modal.Shown.Count, Is.EqualTo("Kiosk Ltd 1"));
         }
 
         /// <summary>A restart: a new domain reads evnoDor.exe.config afresh and starts Form1 there.</summary>
@@ -247,6 +255,7 @@ namespace Tests
             public string[] Texts()
             {
                 Form1 started = Start();
+                Modal.Run(() => Get<Button>(started, "btnLogin").PerformClick());
                 string[] texts = { started.Text, Get<Button>(started, "btnLogin").Text, Modal.Shown.Single() };
                 started.Dispose();
                 return texts;
@@ -275,7 +284,7 @@ namespace Tests
             // The domain is not unloaded: its WinForms set the process's X11 error handler.
             AppDomain domain = AppDomain.CreateDomain("restart", null, AppDomain.CurrentDomain.SetupInformation);
             Restart restart = (Restart)domain.CreateInstanceAndUnwrap(typeof(Restart).Assembly.FullName, typeof(Restart).FullName);
-            Assert.That(restart.Texts(), Is.EqualTo(new[] { "Fax-Webdruck", "Anmelden", "Anwendungsfehler: Index was outside the bounds of the array." }));
+            Assert.That(restart.Texts(), Is.EqualTo(new[] { "Fax-Webdruck", "Anmelden", "Bitte geben Sie einen Benutzernamen und ein Kennwort ein." }));
             Click("defaultEnglishToolStripMenuItem");
             StringAssert.Contains("<add key=\"Locale\" value=\"en-US\" />", File.ReadAllText(ConfigFile));
         }

@@ -67,6 +67,7 @@ namespace Tests
         [TearDown]
         public void TearDown()
         {
+            Control.CheckForIllegalCrossThreadCalls = false;
             if (form != null)
             {
                 form.Dispose();
@@ -129,6 +130,8 @@ namespace Tests
         public void WindowsAuthenticationUploadsByItself()
         {
             ClientTests.WriteServers(new fServer("Fax", url, true));
+            // The timer's upload must run on the UI thread: a control touched from another throws.
+            Control.CheckForIllegalCrossThreadCalls = true;
             form = ClientTests.Start(document);
             Assert.That(ClientTests.Get<Panel>(form, "panLogin").Visible, Is.False);
             AssertStoredOnce("admin");

@@ -7,7 +7,8 @@ namespace gartaRixWebPrint
 {
     /// <summary>
     /// Dialog for a new or an edited profile. Form1 reads its fields from Controls after OK and
-    /// encrypts the password itself, so the dialog shows it decrypted.
+    /// encrypts the password itself, so the dialog shows it decrypted; a profile stores it only
+    /// when "Save password" is checked.
     /// </summary>
     public class EditFrm : Form
     {
@@ -29,7 +30,10 @@ namespace gartaRixWebPrint
                 txtCompany.Text = profile.CompanyName;
                 txtSender.Text = profile.SenderName;
                 txtUser.Text = profile.FXUserName;
-                txtPass.Text = Secure.FXCDecrypt(profile.FXPass, profile.FXUserName);
+                if (profile.SavePassword)
+                {
+                    txtPass.Text = Secure.FXCDecrypt(profile.FXPass, profile.FXUserName);
+                }
                 chkRememberPass.Checked = profile.SavePassword;
                 chkAutoClose.Checked = profile.AutoClose;
                 chkRawFax.Checked = profile.ManualRawFax;

@@ -54,7 +54,7 @@ namespace evnoDor
             panLogin.Visible = true;
             try
             {
-                this.filepath = path[0].ToString();
+                this.filepath = path.Length > 0 ? path[0].ToString() : string.Empty;
 
                 this.LoadConfiguration();
                 this.LoadProfiles();
@@ -64,6 +64,7 @@ namespace evnoDor
                 webBrowser1.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(webBrowser1_DocumentCompleted);
 
                 timer.Interval = new TimeSpan(0, 0, 1).TotalMilliseconds;
+                timer.SynchronizingObject = this;
                 timer.Elapsed += new System.Timers.ElapsedEventHandler(timer_Elapsed);
 
                 if (winsAuth)
@@ -155,6 +156,7 @@ namespace evnoDor
             {
                 BinaryReader breader = new BinaryReader(File.OpenRead(filepath));
                 byte[] bdata = breader.ReadBytes((int)breader.BaseStream.Length);
+                breader.Close();
                 UriBuilder b;
                 if (winsAuth)
                 {
@@ -165,6 +167,7 @@ namespace evnoDor
                     b = new UriBuilder((cboLoginServer.SelectedItem as fServer).WelsaRixServerUrl + urlPost + "?xuser=" + username + "&xpass=" + password);
                 }
 
+                System.Net.ServicePointManager.Expect100Continue = false;
                 HttpWebRequest hrequest = (HttpWebRequest)WebRequest.Create(b.Uri);
                 hrequest.Headers.Add("xFileName", "fax-1.tif");
                 hrequest.Headers.Add("xPID", password);
@@ -182,14 +185,12 @@ namespace evnoDor
                 //Attach the data with the Request Stream
                 dataStream.Write(bdata, 0, bdata.Length);
                 dataStream.Close();
-                System.Net.ServicePointManager.Expect100Continue = false;
 
-                HttpWebResponse wresponse = (HttpWebResponse)hrequest.GetResponse();
-                StreamReader sr = new StreamReader(wresponse.GetResponseStream());
-                result = sr.ReadToEnd();
-                wresponse.Close();
-                sr.Close();
-                breader.Close();
+                using (HttpWebResponse wresponse = (HttpWebResponse)hrequest.GetResponse())
+                using (StreamReader sr = new StreamReader(wresponse.GetResponseStream()))
+                {
+                    result = sr.ReadToEnd();
+                }
             }
             catch (Exception ex)
             {
@@ -212,11 +213,11 @@ namespace evnoDor
                 Uri uri;
                 if (winsAuth)
                 {
-                    sUrl = servers.WelsaRixServer[0].WelsaRixServerUrl + "/printdriverwin/" + strResult.Substring(0, strResult.IndexOf("\r\n")) + "&raw=" + raw + "&company=" + companyname + "&sender=" + sendername + "&lang=" + locale;
+                    sUrl = servers.WelsaRixServer[0].WelsaRixServerUrl + "/printdriverwin/" + strResult.Substring(0, strResult.IndexOf("\r\n")) + "&raw=" + raw + "&company=" + System.Web.HttpUtility.UrlEncode(companyname, Encoding.UTF8) + "&sender=" + System.Web.HttpUtility.UrlEncode(sendername, Encoding.UTF8) + "&lang=" + locale;
                 }
                 else
                 {
-                    sUrl = (cboLoginServer.SelectedItem as fServer).WelsaRixServerUrl + "/printdriver/" + strResult.Substring(0, strResult.IndexOf("\r\n")) + "&raw=" + raw + "&company=" + companyname + "&sender=" + System.Web.HttpUtility.UrlEncode(sendername, Encoding.UTF8) + "&lang=" + locale;
+                    sUrl = (cboLoginServer.SelectedItem as fServer).WelsaRixServerUrl + "/printdriver/" + strResult.Substring(0, strResult.IndexOf("\r\n")) + "&raw=" + raw + "&company=" + System.Web.HttpUtility.UrlEncode(companyname, Encoding.UTF8) + "&sender=" + System.Web.HttpUtility.UrlEncode(sendername, Encoding.UTF8) + "&lang=" + locale;
                 }
 
                 sUrl = sUrl.Replace(@"\", @"\\");
@@ -243,12 +244,13 @@ namespace evnoDor
             {
                 if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "/FXServers.config"))
                 {
-                    System.IO.FileStream fs = new System.IO.FileStream(AppDomain.CurrentDomain.BaseDirectory + "/FXServers.config", FileMode.Open, FileAccess.Read);
-                    XmlReader xmlDoc = new XmlTextReader(fs);
-                    XmlSerializer xmlSerial = new XmlSerializer(typeof(FServers));
-                    servers = xmlSerial.Deserialize(xmlDoc) as FServers;
-                    xmlDoc.Close();
-                    fs.Close();
+                    using (System.IO.FileStream fs = new System.IO.FileStream(AppDomain.CurrentDomain.BaseDirectory + "/FXServers.config", FileMode.Open, FileAccess.Read))
+                    {
+                        XmlReader xmlDoc = new XmlTextReader(fs);
+                        XmlSerializer xmlSerial = new XmlSerializer(typeof(FServers));
+                        servers = xmlSerial.Deserialize(xmlDoc) as FServers;
+                        xmlDoc.Close();
+                    }
 
                     if (servers != null)
                     {
@@ -742,7 +744,7 @@ namespace evnoDor
                     newProf.SavePassword = remPass;
                     newProf.AutoClose = _autoclose;
                     newProf.ManualRawFax = _rawFax;
-                    newProf.FXPass = Secure.FXCEncrypt(this.txtPass.Text.Trim(), this.txtUser.Text.Trim());
+                    newProf.FXPass = remPass ? Secure.FXCEncrypt(this.txtPass.Text.Trim(), this.txtUser.Text.Trim()) : string.Empty;
                     profiles.UserProfile.Add(newProf);
                     this.SaveProfiles(profiles);
                 }
@@ -797,7 +799,7 @@ namespace evnoDor
                     updProf.SavePassword = remPass;
                     updProf.ManualRawFax = _rawFax;
                     updProf.AutoClose = _autoClose;
-                    updProf.FXPass = Secure.FXCEncrypt(this.txtPass.Text.Trim(), this.txtUser.Text.Trim());
+                    updProf.FXPass = remPass ? Secure.FXCEncrypt(this.txtPass.Text.Trim(), this.txtUser.Text.Trim()) : string.Empty;
                     profiles.UserProfile.Remove(comEditPro.SelectedItem as fProfile);
                     profiles.UserProfile.Add(updProf);
                     this.SaveProfiles(profiles);

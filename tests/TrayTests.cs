@@ -206,6 +206,15 @@ namespace Tests
             }
             Assert.That(ControllerObject.arraylist.Count, Is.EqualTo(2));
             Assert.That(ControllerObject.iniArrayList.Count, Is.EqualTo(2));
+
+            // Each page is made bitonal first: a light pixel is white whichever channel is light.
+            using (Bitmap page = new Bitmap(2, 1))
+            {
+                page.SetResolution(200, 200);
+                page.SetPixel(0, 0, Color.FromArgb(255, 0, 0));
+                Bitmap bitonal = (Bitmap)typeof(fendaTro).GetMethod("ConvertToBitonal", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tray, new object[] { page });
+                Assert.That(bitonal.GetPixel(0, 0).ToArgb() + " " + bitonal.GetPixel(1, 0).ToArgb(), Is.EqualTo(Color.White.ToArgb() + " " + Color.Black.ToArgb()));
+            }
         }
 
         [Test]

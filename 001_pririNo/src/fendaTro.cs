@@ -173,7 +173,7 @@ namespace pririNo
                         // 0xE0 == 0xC0 does not.
                         bool blackPixelsDetected = ((pixelValues[index] & detectByte) == detectByte) ||
                                ((pixelValues[index + 1] & detectByte) == detectByte) ||
-                               ((pixelValues[index] & detectByte) == detectByte);
+                               ((pixelValues[index + 2] & detectByte) == detectByte);
 
                         bool patternDetected = ((pixelValues[index + 1] & pixelValues[index + 2] & arrDetectByte[rndCnt]) == arrDetectByte[rndCnt]);
                         // True when blue, green and red all carry the randomly chosen mask bits.
@@ -515,6 +515,8 @@ namespace pririNo
                     this.controllerobject.ProcessArgument(ControllerObject.arraylist[0].ToString());
                 }
                 rKey.SetValue(this.isonhold, "False");
+                isHold = "False";
+                count = 0;
 
 
 
@@ -574,6 +576,10 @@ namespace pririNo
                     {
 
                         // FromFile keeps the file open until the bitmap is disposed.
+                        if (bmpSource != null)
+                        {
+                            bmpSource.Dispose();
+                        }
                         bmpSource = (Bitmap)Image.FromFile(inputs[i].Trim());
                         FrameDimension frameDimensions = new FrameDimension(bmpSource.FrameDimensionsList[0]);
                         int tiffPages = bmpSource.GetFrameCount(frameDimensions);
@@ -726,6 +732,7 @@ namespace pririNo
                 isHold = rKey.GetValue(this.isonhold).ToString();
                 count = (int)rKey.GetValue(this.strcount, 0);
             }
+            rKey.Close();
 
             // If isHold is anything other than "True" or "False", the label is left unchanged.
             if (isHold == "True" && count >= 1)
@@ -757,6 +764,7 @@ namespace pririNo
                 isHold = rKey.GetValue(this.isonhold).ToString();
                 count = (int)rKey.GetValue(this.strcount, 0);
             }
+            rKey.Close();
 
             if (isHold == "True" && count >= 1)
             {

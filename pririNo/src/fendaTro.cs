@@ -36,7 +36,7 @@ namespace pririNo
         /// Pages are turned into 1bpp before saving because this CCITT setting only encodes bilevel
         /// images.
         /// </summary>
-        private long _Compression = 3L;
+        private long _Compression = (long)EncoderValue.CompressionCCITT3;
         /// <summary>
         /// Used only when JoinTiff is called with manipulateTif true, as the dpi passed to
         /// ScaleImage.
@@ -44,7 +44,7 @@ namespace pririNo
         private long _hRes = 100L;
         private long _vRes = 100L;
         public ContextMenu cntxMenu = new ContextMenu();
-        private ContObject.ContObject controlerObject = new ContObject.ContObject();
+        private ContObject.ContObject contObject = new ContObject.ContObject();
         public string fileName = string.Empty;
         public string iniFileName = string.Empty;
         public NotifyIcon notifyicon = new NotifyIcon();
@@ -104,7 +104,6 @@ namespace pririNo
                 // G, R, A order, which the index+4 walk below assumes.
                 if (original.PixelFormat != PixelFormat.Format32bppArgb)
                 {
-                    bmp32bpp = null;
                     bmp32bpp = new Bitmap(original.Width, original.Height, PixelFormat.Format32bppArgb);
                     bmp32bpp.SetResolution(original.HorizontalResolution, original.VerticalResolution);
                     using (Graphics gr = Graphics.FromImage(bmp32bpp))
@@ -435,7 +434,6 @@ namespace pririNo
             string output = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + @"\Welsarix\Temp\" + obj_guid + ".tif";
             if (!this.cntxMenu.MenuItems[3].Checked)
             {
-                Registry.CurrentUser.CreateSubKey(@"Software\WelsaRixIPPrinterTempValues");
                 RegistryKey rKey = Registry.CurrentUser.CreateSubKey(@"Software\WelsaRixIPPrinterTempValues");
                 if (rKey.ValueCount > 1)
                 {
@@ -479,15 +477,13 @@ namespace pririNo
                 if (ControllerObject.arraylist.Count > 1)
                 {
                     // Get array with files to combine to single TIFF.
-                    ControllerObject.arraylist.ToArray();
-                    string[] arrTestString;
-                    arrTestString = (string[])ControllerObject.arraylist.ToArray("".GetType());
+                    string[] files = (string[])ControllerObject.arraylist.ToArray(typeof(string));
 
                     // Combine TIFFs to single TIFF with same settings. No manipulation is made.
-                    this.JoinTiff(arrTestString, output, false);
+                    this.JoinTiff(files, output, false);
 
                     // Clear all docs from hold registry.
-                    rKey.SetValue("Count", 0, RegistryValueKind.DWord);
+                    rKey.SetValue(this.strcount, 0, RegistryValueKind.DWord);
 
                     // DeleteValue throws when a value does not exist, so every "n" and "in" below
                     // count must be present.
@@ -503,7 +499,7 @@ namespace pririNo
                 else if (ControllerObject.arraylist.Count == 1)
                 {
                     // Clear all docs from hold registry.
-                    rKey.SetValue("Count", 0, RegistryValueKind.DWord);
+                    rKey.SetValue(this.strcount, 0, RegistryValueKind.DWord);
 
                     for (int i = 0; i < count; i++)
                     {

@@ -177,7 +177,7 @@ namespace Tests
         {
             form = Start(document);
             Click("profileToolStripMenuItem");
-            Press("btnSaveSvr", Fill("txtServerName", "Main", "txtServerUrl", "http://127.0.0.1:1", "cboWinAuth", true));
+            Press("btnSaveSvr", Fill("txtServerName", "Main", "txtServerUrl", "http://127.0.0.1:1", "chkWinAuth", true));
             Assert.That(Read<FServers>(ServersFile).WelsaRixServer.Single().WelsaRixServerUrl, Is.EqualTo("http://127.0.0.1:1"));
             Assert.That(Names("cboLoginServer"), Is.EqualTo(new[] { "Main" }));
             Assert.That(Get<Panel>("panLogin").Visible && !Get<Panel>("panEdit").Visible);
@@ -185,7 +185,7 @@ namespace Tests
             Click("profileToolStripMenuItem");
             Press("btnSaveSvr", dialog =>
             {
-                Assert.That(dialog.Controls["txtServerName"].Text + " " + ((CheckBox)dialog.Controls["cboWinAuth"]).Checked, Is.EqualTo("Main True"));
+                Assert.That(dialog.Controls["txtServerName"].Text + " " + ((CheckBox)dialog.Controls["chkWinAuth"]).Checked, Is.EqualTo("Main True"));
                 Fill("txtServerName", "Renamed", "txtServerUrl", "http://127.0.0.1:3")(dialog);
             });
             fServer saved = Read<FServers>(ServersFile).WelsaRixServer.Single();

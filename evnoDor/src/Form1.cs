@@ -54,7 +54,7 @@ namespace evnoDor
             panLogin.Visible = true;
             try
             {
-                this.filepath = path.Length > 0 ? path[0].ToString() : string.Empty;
+                this.filepath = path.Length > 0 ? path[0] : string.Empty;
 
                 this.LoadConfiguration();
                 this.LoadProfiles();
@@ -424,7 +424,7 @@ namespace evnoDor
                                 fsvr.WelsaRixServerName = (svrFrm.Controls["txtServerName"] as TextBox).Text;
                                 fsvr.WelsaRixServerUrl = (svrFrm.Controls["txtServerUrl"] as TextBox).Text;
 
-                                CheckBox check = (CheckBox)svrFrm.Controls["cboWinAuth"];
+                                CheckBox check = (CheckBox)svrFrm.Controls["chkWinAuth"];
 
                                 fsvr.WindowsaAuthentication = check.Checked;
                                 if (servers == null)
@@ -448,7 +448,7 @@ namespace evnoDor
                             fServer fsvr = new fServer();
                             fsvr.WelsaRixServerName = (svrFrm.Controls["txtServerName"] as TextBox).Text;
                             fsvr.WelsaRixServerUrl = (svrFrm.Controls["txtServerUrl"] as TextBox).Text;
-                            CheckBox check = (CheckBox)svrFrm.Controls["cboWinAuth"];
+                            CheckBox check = (CheckBox)svrFrm.Controls["chkWinAuth"];
                             fsvr.WindowsaAuthentication = check.Checked;
                             servers.WelsaRixServer.Remove(cboServerList.SelectedItem as fServer);
                             servers.WelsaRixServer.Add(fsvr);
@@ -820,7 +820,7 @@ namespace evnoDor
 
         private void btnRemoveSvr_Click(object sender, EventArgs e)
         {
-            if (MessageBox.Show(evnoDor.Properties.Resources.RemoveServer.ToString(), "Confirm", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK)
+            if (MessageBox.Show(evnoDor.Properties.Resources.RemoveServer, "Confirm", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK)
             {
                 try
                 {

@@ -6,13 +6,13 @@ namespace gartaRixWebPrint
 {
     /// <summary>
     /// Dialog for a new or an edited fax server. Form1 reads txtServerName, txtServerUrl and
-    /// cboWinAuth from Controls after OK, so they are direct children of the form.
+    /// chkWinAuth from Controls after OK, so they are direct children of the form.
     /// </summary>
     public class SvrFrm : Form
     {
         private TextBox txtServerName;
         private TextBox txtServerUrl;
-        private CheckBox cboWinAuth;
+        private CheckBox chkWinAuth;
 
         public SvrFrm(fServer server, FServers servers)
         {
@@ -21,7 +21,7 @@ namespace gartaRixWebPrint
             {
                 txtServerName.Text = server.WelsaRixServerName;
                 txtServerUrl.Text = server.WelsaRixServerUrl;
-                cboWinAuth.Checked = server.WindowsaAuthentication;
+                chkWinAuth.Checked = server.WindowsaAuthentication;
             }
         }
 
@@ -29,14 +29,14 @@ namespace gartaRixWebPrint
         {
             this.txtServerName = new TextBox { Name = "txtServerName", Location = new Point(110, 15), Size = new Size(250, 20), TabIndex = 0 };
             this.txtServerUrl = new TextBox { Name = "txtServerUrl", Location = new Point(110, 45), Size = new Size(250, 20), TabIndex = 1 };
-            this.cboWinAuth = new CheckBox { Name = "cboWinAuth", Text = "Windows authentication", Location = new Point(110, 75), Size = new Size(250, 20), TabIndex = 2 };
+            this.chkWinAuth = new CheckBox { Name = "chkWinAuth", Text = "Windows authentication", Location = new Point(110, 75), Size = new Size(250, 20), TabIndex = 2 };
             Button btnOK = new Button { Name = "btnOK", Text = "OK", DialogResult = DialogResult.OK, Location = new Point(204, 110), Size = new Size(75, 25), TabIndex = 3 };
             Button btnCancel = new Button { Name = "btnCancel", Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(285, 110), Size = new Size(75, 25), TabIndex = 4 };
             this.Controls.Add(new Label { Text = "Name:", Location = new Point(12, 18), Size = new Size(95, 20) });
             this.Controls.Add(this.txtServerName);
             this.Controls.Add(new Label { Text = "URL:", Location = new Point(12, 48), Size = new Size(95, 20) });
             this.Controls.Add(this.txtServerUrl);
-            this.Controls.Add(this.cboWinAuth);
+            this.Controls.Add(this.chkWinAuth);
             this.Controls.Add(btnOK);
             this.Controls.Add(btnCancel);
             this.AcceptButton = btnOK;
